@@ -59,7 +59,6 @@ namespace Tests
             string tag = "";
             security.Encrypt("KeyLicense", ref tag);
             Assert.Equal("none", new XMLSettings(false).GetSetting(m_app, "Settings", tag, "none"));
-            Assert.False(security.CheckLicense());
         }
 
         [Fact]

@@ -48,7 +48,7 @@ namespace KeywordAnalyzer
         }
 
         /// <summary>
-        /// Polls every 2 seconds until ready() is true, which ready reports on this worker thread.
+        /// Polls every 2 seconds, on this worker thread, until ready() is true.
         /// Returns false when stopped first.
         /// </summary>
         protected bool PollUntil(Func<bool> ready)
