@@ -87,9 +87,8 @@ namespace KeywordAnalyzer
                 if (divResults != null)
                 {
 
-                    foreach (object myDiv in divResults)
+                    foreach (HtmlElement ele in divResults)
                     {
-                        HtmlElement ele = (HtmlElement)myDiv;
                         data += ele.InnerHtml;
 
                     }
