@@ -73,8 +73,8 @@ namespace KeywordAnalyzer
                 HtmlElement loadingStatus = GetById("loadingStatus");
                 if (loadingStatus != null)
                 {
-                    string visibility = loadingStatus.OuterHtml;
-                    if (visibility != null && visibility.ToLower().Contains("visibility: visible"))
+                    string statusHtml = loadingStatus.OuterHtml;
+                    if (statusHtml != null && statusHtml.ToLower().Contains("visibility: visible"))
                     {
                         return "";
                     }

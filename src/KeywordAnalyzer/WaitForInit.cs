@@ -72,8 +72,8 @@ namespace KeywordAnalyzer
                 HtmlElement loader = GetById("initialLoading");
                 if (null != loader)
                 {
-                    string logHtml = loader.OuterHtml;
-                    if (null != logHtml && logHtml.ToLower().Contains("display: none"))
+                    string loaderHtml = loader.OuterHtml;
+                    if (null != loaderHtml && loaderHtml.ToLower().Contains("display: none"))
                     {
                         Trace.WriteLine("Initial loader is NOT visible");
                         return false;
